@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class Kasyno : MonoBehaviour
+{
+
+    void Start()
+    {
+
+    }
+
+
+    void Update()
+    {
+    }
+}
