@@ -90,9 +90,10 @@ public class PrzechowywaczDanych : MonoBehaviour
         json = JsonUtility.ToJson(zapiszObiekty);
         SystemZapisu.Zapisz(json);
 
+        zapisListy = new string[Ekwipunek.instancja.listaPrzedmiotow.Count];
         for (int i = 0; i < Ekwipunek.instancja.listaPrzedmiotow.Count; i++)
         {
-            zapisListy.SetValue(Ekwipunek.instancja.listaPrzedmiotow, i);
+            zapisListy.SetValue(JsonUtility.ToJson(Ekwipunek.instancja.listaPrzedmiotow[i]), i);
         }
         JsonUtility.ToJson(zapisListy);
         infoTxt.text = "Zapisano pomyślnie.";
