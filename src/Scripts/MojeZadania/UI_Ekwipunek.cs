@@ -22,6 +22,10 @@ public class UI_Ekwipunek : MonoBehaviour
     {
         Transform kontenerSlotow = transform.Find("KontenerPrzedmiotow");
         Transform slotPrzemiotuSzablon = kontenerSlotow.Find("SlotPrzemiotuSzablon");
+        foreach (Transform slot in kontenerSlotow)
+        {
+            if (slot != slotPrzemiotuSzablon) { Destroy(slot.gameObject); }
+        }
 
         float x = -3f, y = 0.95f, wlazoski = 45f;
         
