@@ -87,16 +87,21 @@ public static class Gospodarz
         }
     }
 
+    static IEnumerable<GameObject> AktywneObiekty()
+    {
+        return PetlaGracza.obiekty.Where(o => o.activeInHierarchy);
+    }
+
     static IEnumerable<T> Aktywne<T>()
     {
-        return PetlaGracza.obiekty.Where(o => o.activeInHierarchy).Select(o => o.GetComponent<T>()).Where(k => k != null);
+        return AktywneObiekty().Select(o => o.GetComponent<T>()).Where(k => k != null);
     }
 
     static string Ekran()
     {
         StringBuilder ekran = new StringBuilder();
-        ekran.AppendLine("Panele: " + string.Join(", ", PetlaGracza.obiekty.Where(o => o.activeInHierarchy && o.name.StartsWith("panel")).Select(o => o.name)));
-        foreach (GameObject obiekt in PetlaGracza.obiekty.Where(o => o.activeInHierarchy))
+        ekran.AppendLine("Panele: " + string.Join(", ", AktywneObiekty().Where(o => o.name.StartsWith("panel")).Select(o => o.name)));
+        foreach (GameObject obiekt in AktywneObiekty())
         {
             if (obiekt.GetComponent<Text>() is Text tekst)
             {
