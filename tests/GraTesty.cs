@@ -138,6 +138,9 @@ public class GraTesty
         Assert.Contains("txtZarobione: Zarobione: 0.5$", ekran);
         Assert.Contains("txtKasa: Kasa: 0.5$", ekran);
         Assert.Contains("Status pracownika: Stażysta", ekran);
+        Komponent<Pieniadze>().posiadane = 1004.75f;
+        Assert.Contains("txtKasa: Kasa: 1 005$", Graj("kliknij BtnPracuj", "klatki 1") + Ekran());
+        Assert.Equal(1005f, Komponent<Pieniadze>().posiadane);
 
         Graj("kliknij BtnWyjdz", "trzymaj DownArrow 40", "trzymaj UpArrow 40");
         Assert.Contains("Zarobione: 0$", Ekran());
@@ -189,6 +192,9 @@ public class GraTesty
         Graj("klatki 20", "wcisnij G", "wcisnij F5");
         Assert.Contains("Zycie: 0.90", Ekran());
         Assert.True(StatystykiGracza.instancja.energia < 100f);
+        StatystykiGracza.instancja.energia = 0f;
+        Graj("klatki 1");
+        Assert.Equal((0f, true), (StatystykiGracza.instancja.energia, StatystykiGracza.instancja.zycie < 90f));
 
         Graj(Enumerable.Repeat("wcisnij G", 9).ToArray());
         Assert.Equal("Panele: panelSmierci", Panele());
@@ -202,28 +208,39 @@ public class GraTesty
     {
         DoMiasta();
         Zegar zegar = Komponent<Zegar>();
-        Func<Action, string> po = zmiana => { zmiana(); return Graj("klatki 1") + Ekran(); };
-        Assert.Contains("zegarTxt: Godzina: 06:01", po(() => zegar.sekunda = 59));
-        Assert.Contains("zegarTxt: Godzina: 07:00", po(() => zegar.minuta = 61));
+        Func<Action, string> po = zmiana => { zegar.sekunda = 0; zmiana(); return Graj("klatki 1") + Ekran(); };
+        Assert.Contains("zegarTxt: Godzina: 06:01", po(() => zegar.sekunda = 54));
+        Assert.Contains("zegarTxt: Godzina: 07:00", po(() => zegar.minuta = 60));
         Assert.Contains("kalendarzTxt: Dzień: 2  Miesiąc: 1  Rok: 2022", po(() => zegar.godzina = 24));
-        po(() => zegar.dzien = 30);
-        Assert.Equal((30d, 1d), (zegar.dzien, zegar.miesiac));
-        Assert.Contains("Dzień: 1  Miesiąc: 2", po(() => zegar.dzien = 31));
-        Assert.Contains("Dzień: 1  Miesiąc: 3", po(() => zegar.dzien = 28));
-        Assert.Contains("Dzień: 1  Miesiąc: 5", po(() => { zegar.miesiac = 4; zegar.dzien = 30; }));
+        foreach ((double miesiac, double ostatni) in new[] { (1d, 31d), (2d, 28d), (4d, 30d) })
+        {
+            po(() => { zegar.miesiac = miesiac; zegar.dzien = ostatni; });
+            Assert.Equal((ostatni, miesiac), (zegar.dzien, zegar.miesiac));
+            Assert.Contains("Dzień: 1  Miesiąc: " + (miesiac + 1), po(() => zegar.dzien = ostatni + 1));
+        }
         Assert.Contains("Miesiąc: 1  Rok: 2023", po(() => { zegar.miesiac = 13; zegar.dzien = 1; }));
     }
 
     [Fact]
     public void SzkolaLekturaPokazujePytanieOdpowiedz2LosujeWyjscieChowa()
     {
-        string[] pytania = File.ReadAllLines(Path.Combine(Application.dataPath, "__Skrypty/Pliki/Pytania.txt"));
+        string plik = Path.Combine(Application.streamingAssetsPath, "Pytania.txt");
+        string[] pytania = File.ReadAllLines(plik);
         DoMiasta();
         string ekran = Graj("trzymaj DownArrow+LeftArrow 40", "kliknij BtnPrzeczytajLekture") + Ekran();
         string pytanie = Wartosci(ekran, "pytanieTxt").Single();
         Assert.Contains(pytanie, pytania);
         Assert.Contains("Przyciski: BtnZapisz, BtnFnkWczytaj, BtnOdpowiedz1, BtnOdpowiedz2, BtnOdpowiedz3, BtnWyjdz\n", ekran);
         Assert.Contains(Enumerable.Range(0, 30).Select(i => Wartosci(Graj("kliknij BtnOdpowiedz2") + Ekran(), "pytanieTxt").Single()), inne => inne != pytanie);
+        File.WriteAllLines(plik, pytania.Take(1));
+        try
+        {
+            Assert.All(Enumerable.Range(0, 10).Select(i => Wartosci(Graj("kliknij BtnOdpowiedz2") + Ekran(), "pytanieTxt").Single()), p => Assert.Equal(pytania[0], p));
+        }
+        finally
+        {
+            File.WriteAllLines(plik, pytania);
+        }
 
         Assert.DoesNotContain("pytanieTxt", Graj("kliknij BtnWyjdz", "trzymaj UpArrow+RightArrow 40", "trzymaj DownArrow+LeftArrow 40") + Ekran());
         Assert.Contains("BtnPrzeczytajLekture", Ekran());
@@ -248,10 +265,13 @@ public class GraTesty
         StatystykiGracza.instancja.wiedza = 0f;
         StatystykiGracza.instancja.zycie = 100f;
         Komponent<Zegar>().godzina = 9;
+        Ekwipunek.instancja.DodajPrzedmiot(new Przedmiot("chleb", 35, 2, 3.75f, 1, Przedmiot.TypPrzedmiotu.chleb));
         Assert.Contains("infoTxt: Wczytano pomyślnie.", Graj("kliknij BtnFnkWczytaj") + Ekran());
+        Assert.Equal("woda 1", Ekwipunek.instancja.listaPrzedmiotow.Select(p => p.nazwa + " " + p.ilosc).Single());
         Gospodarz.Uruchom();
         DoMiasta();
         Assert.Contains("infoTxt: Wczytano pomyślnie.", Ekran());
+        Assert.Single(Wartosci(Graj("wcisnij E") + Ekran(), "iloscTxt"));
         Assert.Equal((16.75f, true, 3f, 55f, 15d), (Komponent<Pieniadze>().posiadane, Komponent<Praca>().zatrudniony,
             StatystykiGracza.instancja.wiedza, StatystykiGracza.instancja.zycie, Komponent<Zegar>().godzina));
     }

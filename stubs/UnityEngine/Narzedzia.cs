@@ -1,6 +1,8 @@
 // Stand-in for the Unity engine: wektory, matematyka, losowanie, dziennik, JSON i atrybuty, które wołają skrypty gry.
 using System;
+using System.Runtime.CompilerServices;
 using System.Text.Json;
+using System.Text.Json.Serialization.Metadata;
 
 namespace UnityEngine
 {
@@ -61,10 +63,22 @@ namespace UnityEngine
         }
     }
 
-    // Jak JsonUtility w Unity: zapisuje i czyta pola publiczne.
+    // Jak JsonUtility w Unity: zapisuje i czyta pola publiczne; klasę bez konstruktora bezparametrowego tworzy bez konstruktora.
     public static class JsonUtility
     {
-        static JsonSerializerOptions opcje = new JsonSerializerOptions() { IncludeFields = true };
+        static JsonSerializerOptions opcje = new JsonSerializerOptions()
+        {
+            IncludeFields = true,
+            TypeInfoResolver = new DefaultJsonTypeInfoResolver() { Modifiers = { BezKonstruktora } }
+        };
+
+        static void BezKonstruktora(JsonTypeInfo typ)
+        {
+            if (typ.Kind == JsonTypeInfoKind.Object && typ.CreateObject == null)
+            {
+                typ.CreateObject = () => RuntimeHelpers.GetUninitializedObject(typ.Type);
+            }
+        }
 
         public static string ToJson(object obj)
         {

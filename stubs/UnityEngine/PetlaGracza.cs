@@ -190,9 +190,9 @@ namespace UnityEngine
     {
         public static bool isPlaying = true;
 
-        public static string dataPath
+        public static string streamingAssetsPath
         {
-            get { return AppContext.BaseDirectory.TrimEnd('/'); }
+            get { return AppContext.BaseDirectory + "StreamingAssets"; }
         }
 
         public static void Quit()

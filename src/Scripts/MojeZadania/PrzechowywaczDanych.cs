@@ -26,6 +26,7 @@ public class PrzechowywaczDanych : MonoBehaviour
         public float napojenie;
         public float najedzenie;
         public float energia;
+        public string[] przedmioty = new string[0];
     }
 
     ZapiszObiekty zapiszObiekty;
@@ -87,15 +88,15 @@ public class PrzechowywaczDanych : MonoBehaviour
             najedzenie = statystykiGracza.najedzenie,
             energia = statystykiGracza.energia
         };
-        json = JsonUtility.ToJson(zapiszObiekty);
-        SystemZapisu.Zapisz(json);
 
         zapisListy = new string[Ekwipunek.instancja.listaPrzedmiotow.Count];
         for (int i = 0; i < Ekwipunek.instancja.listaPrzedmiotow.Count; i++)
         {
             zapisListy.SetValue(JsonUtility.ToJson(Ekwipunek.instancja.listaPrzedmiotow[i]), i);
         }
-        JsonUtility.ToJson(zapisListy);
+        zapiszObiekty.przedmioty = zapisListy;
+        json = JsonUtility.ToJson(zapiszObiekty);
+        SystemZapisu.Zapisz(json);
         infoTxt.text = "Zapisano pomyślnie.";
     }
 
@@ -118,6 +119,11 @@ public class PrzechowywaczDanych : MonoBehaviour
             statystykiGracza.napojenie = dane.napojenie;
             statystykiGracza.najedzenie = dane.najedzenie;
             statystykiGracza.energia = dane.energia;
+            GameManager.instancja.uiEkwipunek.UstawEkwipunek(new Ekwipunek());
+            foreach (string przedmiot in dane.przedmioty)
+            {
+                Ekwipunek.instancja.DodajPrzedmiot(JsonUtility.FromJson<Przedmiot>(przedmiot));
+            }
             infoTxt.text = "Wczytano pomyślnie.";
         }
         else

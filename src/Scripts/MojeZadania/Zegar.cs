@@ -36,7 +36,7 @@ public class Zegar : MonoBehaviour
     {
         if (miesiac == 1 || miesiac == 3 || miesiac == 5 || miesiac == 7 || miesiac == 8 || miesiac == 10 || miesiac == 12)
         {
-            if (dzien >= 31)
+            if (dzien > 31)
             {
                 miesiac++;
                 dzien = 1;
@@ -45,7 +45,7 @@ public class Zegar : MonoBehaviour
         }
         else if (miesiac == 4 || miesiac == 6 || miesiac == 9 || miesiac == 11)
         {
-            if (dzien >= 30)
+            if (dzien > 30)
             {
                 miesiac++;
                 dzien = 1;
@@ -54,22 +54,25 @@ public class Zegar : MonoBehaviour
         }
         else if (miesiac == 2)
         {
-            miesiac++;
-            dzien = 1;
-            AktualizujCzas();
+            if (dzien > 28)
+            {
+                miesiac++;
+                dzien = 1;
+                AktualizujCzas();
+            }
         }
     }
     void PrzeliczCzas()
     {
         sekunda += Time.deltaTime * SKALACZASOWA;
 
-        if (sekunda > 60)
+        if (sekunda >= 60)
         {
             minuta += 1;
             sekunda = 0;
             AktualizujCzas();
         }
-        else if (minuta > 60)
+        else if (minuta >= 60)
         {
             godzina += 1;
             minuta = 0;

@@ -27,10 +27,10 @@ public class Pieniadze : MonoBehaviour
 
         if (posiadane >= 1000)
         {
-            tysiace += 1;
-            posiadane = 0f;
-            txtKasa.text = "Kasa: " + tysiace + posiadane + "$";
-            txtWportfeluSklep.text = "W portfelu: " + tysiace + posiadane + "$";
+            tysiace = (int)(posiadane / 1000);
+            string reszta = (posiadane - tysiace * 1000).ToString("000.##");
+            txtKasa.text = "Kasa: " + tysiace + " " + reszta + "$";
+            txtWportfeluSklep.text = "W portfelu: " + tysiace + " " + reszta + "$";
         }
         else
         {

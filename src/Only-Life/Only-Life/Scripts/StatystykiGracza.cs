@@ -80,19 +80,19 @@ public class StatystykiGracza : MonoBehaviour
             }
         }
 
-        if (napojenie > 15 && napojenie <= 0)
+        if (napojenie <= 0)
         {
             zycie -= pragnienie;
             napojenie = 0;
         }
 
-        if (najedzenie > 15 && najedzenie <= 0)
+        if (najedzenie <= 0)
         {
             zycie -= glod;
             najedzenie = 0;
         }
 
-        if (energia > 10 && energia <= 0)
+        if (energia <= 0)
         {
             zycie -= 0.0004f;
             energia = 0;

@@ -23,9 +23,9 @@ public class Szkola : MonoBehaviour {
     void Start()
     {
         wyswietlonoPytanie = false;
-        int rand = Random.Range(0, 3);
 
-        string[] linie = File.ReadAllLines(Application.dataPath + "/__Skrypty/Pliki/Pytania.txt");
+        string[] linie = File.ReadAllLines(Application.streamingAssetsPath + "/Pytania.txt");
+        int rand = Random.Range(0, linie.Length);
         WczytajPliki(rand, linie);
 
 
