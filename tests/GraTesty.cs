@@ -231,11 +231,12 @@ public class GraTesty
         string pytanie = Wartosci(ekran, "pytanieTxt").Single();
         Assert.Contains(pytanie, pytania);
         Assert.Contains("Przyciski: BtnZapisz, BtnFnkWczytaj, BtnOdpowiedz1, BtnOdpowiedz2, BtnOdpowiedz3, BtnWyjdz\n", ekran);
-        Assert.Contains(Enumerable.Range(0, 30).Select(i => Wartosci(Graj("kliknij BtnOdpowiedz2") + Ekran(), "pytanieTxt").Single()), inne => inne != pytanie);
+        Func<int, string> odpowiedz2 = i => Wartosci(Graj("kliknij BtnOdpowiedz2") + Ekran(), "pytanieTxt").Single();
+        Assert.Contains(Enumerable.Range(0, 30).Select(odpowiedz2), inne => inne != pytanie);
         File.WriteAllLines(plik, pytania.Take(1));
         try
         {
-            Assert.All(Enumerable.Range(0, 10).Select(i => Wartosci(Graj("kliknij BtnOdpowiedz2") + Ekran(), "pytanieTxt").Single()), p => Assert.Equal(pytania[0], p));
+            Assert.All(Enumerable.Range(0, 10).Select(odpowiedz2), p => Assert.Equal(pytania[0], p));
         }
         finally
         {
