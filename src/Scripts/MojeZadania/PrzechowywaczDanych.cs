@@ -164,9 +164,9 @@ public static class SystemZapisu
     public static string Wczytaj()
     {
         System.IO.DirectoryInfo directoryInfo = new System.IO.DirectoryInfo(FOLDER_ZAPISU);
-        System.IO.FileInfo[] plikInfo_1 = directoryInfo.GetFiles("*.txt");
+        System.IO.FileInfo[] plikiInfo = directoryInfo.GetFiles("*.txt");
         System.IO.FileInfo plikInfo = null;
-        foreach (System.IO.FileInfo i in plikInfo_1)
+        foreach (System.IO.FileInfo i in plikiInfo)
         {
             if (plikInfo == null)
             {

@@ -27,7 +27,7 @@ public class UI_Ekwipunek : MonoBehaviour
             if (slot != slotPrzemiotuSzablon) { Destroy(slot.gameObject); }
         }
 
-        float x = -3f, y = 0.95f, wlazoski = 45f;
+        float x = -3f, y = 0.95f, rozmiarSlotu = 45f;
         
 
         foreach (Przedmiot przedmiot in ekwipunek.WezListePrzedmiotow())
@@ -35,7 +35,7 @@ public class UI_Ekwipunek : MonoBehaviour
             RectTransform slotPrzemiotu = Instantiate(slotPrzemiotuSzablon, kontenerSlotow).GetComponent<RectTransform>();
             slotPrzemiotu.gameObject.SetActive(true);
 
-            slotPrzemiotu.anchoredPosition = new Vector2(x*wlazoski, y*wlazoski);
+            slotPrzemiotu.anchoredPosition = new Vector2(x*rozmiarSlotu, y*rozmiarSlotu);
             slotPrzemiotu.Find("ikona").GetComponent<Image>().sprite = przedmiot.WezSprite();
             Text iloscTxt = slotPrzemiotu.Find("iloscTxt").GetComponent<Text>();
             if(przedmiot.ilosc > 1)

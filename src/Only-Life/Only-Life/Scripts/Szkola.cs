@@ -26,7 +26,7 @@ public class Szkola : MonoBehaviour {
 
         string[] linie = File.ReadAllLines(Application.streamingAssetsPath + "/Pytania.txt");
         int rand = Random.Range(0, linie.Length);
-        WczytajPliki(rand, linie);
+        UstawPytanie(rand, linie);
 
 
     }
@@ -35,7 +35,7 @@ public class Szkola : MonoBehaviour {
     {
     }
 
-    void WczytajPliki(int losowa, string[] linie)
+    void UstawPytanie(int losowa, string[] linie)
     {
             Tekst.text = linie[losowa];
     }
