@@ -182,8 +182,7 @@ public static class SystemZapisu
         }
         if (plikInfo != null)
         {
-            string zapisString = System.IO.File.ReadAllText(plikInfo.FullName);
-            return zapisString;
+            return System.IO.File.ReadAllText(plikInfo.FullName);
         }
         else
         {

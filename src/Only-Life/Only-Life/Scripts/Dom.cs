@@ -21,7 +21,7 @@ public class Dom : MonoBehaviour
         {
             zegar.dzien += 1;
             zegar.godzina = 7;
-            StatystykiGracza.instancja.energia = 100;
+            StatystykiGracza.instancja.energia = StatystykiGracza.instancja.maxEnergia;
         }
 
     }

@@ -50,8 +50,7 @@ public class Praca : MonoBehaviour
 
     public void BtnPracuj()
     {
-        float mnoznik = 0;
-        Wypracowane(mnoznik);
+        Wypracowane(0);
     }
 
     void AktualizujZarobione()
